@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class PipeZ : MonoBehaviour
+{
+
+    public GameObject handle;
+    bool hanging;
+    public Transform pivot;
+    Rigidbody2D rb;
+    Vector2 mousePos;
+    Vector2 distance;
+
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        rb = GetComponent<Rigidbody2D>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+       
+
+        // OnMouseDrag reads this cursor position, so it must be refreshed every frame.
+        mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+
+
+        if (hanging == true)
+        {
+             //Rotate the pipe toward the pivot
+            Vector3 vector3 = pivot.position - transform.position;
+            float angle = Mathf.Atan2(vector3.y, vector3.x) * Mathf.Rad2Deg;
+            Quaternion quaternion = Quaternion.Euler(new Vector3(0f, 0f, angle));
+             // At 60 fps, 7 * deltaTime turns about 12% of the remaining angle each frame. This
+             // eases the pipe toward the pivot.
+             transform.rotation = Quaternion.Slerp(transform.rotation, quaternion, 7 * Time.deltaTime);
+        }
+    }
+
+    void OnMouseDown()
+    {
+         mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+         handle.transform.position = mousePos;
+        hanging = true;
+        // Gravity is off while held so the pipe follows the cursor. On release it is set back to
+        // 1.
+        rb.gravityScale = 0;
+        distance = new Vector2(transform.position.x, transform.position.y) - mousePos;
+        
+    }
+
+    void OnMouseDrag()
+    {
+        transform.position = mousePos + distance;
+        // Clearing velocity keeps gravity or collisions from piling up speed while the pipe is
+        // held.
+        rb.velocity = Vector2.zero;
+    }
+
+    private void OnMouseUp()
+    {
+        hanging = false;
+        rb.gravityScale = 1;
+    }
+}
