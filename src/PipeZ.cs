@@ -30,8 +30,8 @@ public class PipeZ : MonoBehaviour
         if (hanging == true)
         {
              //Rotate the pipe toward the pivot
-            Vector3 vector3 = pivot.position - transform.position;
-            float angle = Mathf.Atan2(vector3.y, vector3.x) * Mathf.Rad2Deg;
+            Vector3 toPivot = pivot.position - transform.position;
+            float angle = Mathf.Atan2(toPivot.y, toPivot.x) * Mathf.Rad2Deg;
             Quaternion quaternion = Quaternion.Euler(new Vector3(0f, 0f, angle));
              // At 60 fps, 7 * deltaTime turns about 12% of the remaining angle each frame. This
              // eases the pipe toward the pivot.
