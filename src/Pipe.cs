@@ -57,8 +57,7 @@ public class Pipe : MonoBehaviour
             //Rotate the pipe toward the pivot
             Vector3 toPivot = pivot.position - transform.position;
             float angle = Mathf.Atan2(toPivot.y, toPivot.x) * Mathf.Rad2Deg;
-            Quaternion quaternion = Quaternion.Euler(new Vector3(0f, 0f, angle));
-            rb.MoveRotation(quaternion);
+            rb.MoveRotation(Quaternion.Euler(new Vector3(0f, 0f, angle)));
         }
     }
 

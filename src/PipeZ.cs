@@ -32,10 +32,9 @@ public class PipeZ : MonoBehaviour
              //Rotate the pipe toward the pivot
             Vector3 toPivot = pivot.position - transform.position;
             float angle = Mathf.Atan2(toPivot.y, toPivot.x) * Mathf.Rad2Deg;
-            Quaternion quaternion = Quaternion.Euler(new Vector3(0f, 0f, angle));
              // At 60 fps, 7 * deltaTime turns about 12% of the remaining angle each frame. This
              // eases the pipe toward the pivot.
-             transform.rotation = Quaternion.Slerp(transform.rotation, quaternion, 7 * Time.deltaTime);
+             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(new Vector3(0f, 0f, angle)), 7 * Time.deltaTime);
         }
     }
 
