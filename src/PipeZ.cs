@@ -8,7 +8,7 @@ public class PipeZ : MonoBehaviour
     public Transform pivot;
     Rigidbody2D rb;
     Vector2 mousePos;
-    Vector2 distance;
+    Vector2 offset;
 
 
 
@@ -46,13 +46,13 @@ public class PipeZ : MonoBehaviour
         // Gravity is off while held so the pipe follows the cursor. On release it is set back to
         // 1.
         rb.gravityScale = 0;
-        distance = new Vector2(transform.position.x, transform.position.y) - mousePos;
+        offset = new Vector2(transform.position.x, transform.position.y) - mousePos;
         
     }
 
     void OnMouseDrag()
     {
-        transform.position = mousePos + distance;
+        transform.position = mousePos + offset;
         // Clearing velocity keeps gravity or collisions from piling up speed while the pipe is
         // held.
         rb.velocity = Vector2.zero;
