@@ -25,7 +25,7 @@ public class Pipe : MonoBehaviour
     void OnMouseDown()
     {
         // The grab offset is kept so the pipe doesn't snap its center onto the cursor.
-        offset = (Vector2)transform.position - (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        offset = transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
         isDragging = true;
         Cursor.visible = false;
 

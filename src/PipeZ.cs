@@ -24,7 +24,7 @@ public class PipeZ : MonoBehaviour
        
 
         // OnMouseDrag reads this cursor position, so it must be refreshed every frame.
-        mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
 
         if (hanging == true)
@@ -40,7 +40,7 @@ public class PipeZ : MonoBehaviour
 
     void OnMouseDown()
     {
-         mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+         mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
          handle.transform.position = mousePos;
         hanging = true;
         // Gravity is off while held so the pipe follows the cursor. On release it is set back to
